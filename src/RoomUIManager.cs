@@ -472,6 +472,7 @@ public class RoomUIManager : MonoBehaviour {
 
 			btnAnimationWalk = GameObject.Find("Button - WalkOn");
 			animationWalkLock = btnAnimationWalk.transform.Find("Lock Indicator").gameObject;
+			btnAnimationWalk.GetComponent<Button>().onClick.AddListener(() => {AnimationHandler._instance.WalkOn();});
 
 			if(PlayerPrefs.HasKey(Constants.ANIMATION_WALK)){
 				animationWalkLock.SetActive(false);
@@ -479,6 +480,7 @@ public class RoomUIManager : MonoBehaviour {
 
 			btnAnimationRun = GameObject.Find("Button - RunOn");
 			animationRunLock = btnAnimationRun.transform.Find("Lock Indicator").gameObject;
+			btnAnimationRun.GetComponent<Button>().onClick.AddListener(() => {AnimationHandler._instance.RunOn();});
 
 			if(PlayerPrefs.HasKey(Constants.ANIMATION_RUN)){
 				animationRunLock.SetActive(false);
