@@ -115,6 +115,7 @@ public class BuyingAndActions : RoomTest {
 			Assert.True(PlayerPrefs.HasKey(room));
 			Assert.Null(Find(Canvas + "RoomButtons/Button - " + button + "/Lock Indicator"));
 			Assert.Equal("Room Purchased Successfully..!", Label());
+			Assert.True(PopupPanel.isPopupPanelActive);
 			Assert.Contains("CoinsNumber text=\"250\"", player.Do("click Button - OK") + player.Do("show"));
 			player.Do("click Button - " + button);
 			player.Do("wait 1");
