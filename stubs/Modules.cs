@@ -108,9 +108,8 @@ namespace UnityEngine {
 	public class AudioClip : Object {
 	}
 
-	public class AudioSource : Behaviour {
-		public AudioClip clip;
-		public bool loop;
+	/// <summary>Not Unity's: what AudioSource and ParticleSystem share here. Playing lasts until Stop.</summary>
+	public class Playback : Behaviour {
 		public bool isPlaying { get; private set; }
 
 		public void Play(){
@@ -122,16 +121,12 @@ namespace UnityEngine {
 		}
 	}
 
-	public class ParticleSystem : Component {
-		public bool isPlaying { get; private set; }
+	public class AudioSource : Playback {
+		public AudioClip clip;
+		public bool loop;
+	}
 
-		public void Play(){
-			isPlaying = true;
-		}
-
-		public void Stop(){
-			isPlaying = false;
-		}
+	public class ParticleSystem : Playback {
 	}
 
 	public class Sprite : Object {
