@@ -71,8 +71,9 @@ public class Player {
 		if(label != null){
 			screen.Append(" text=\"" + label.text + "\"");
 		}
-		if((image?.overrideSprite ?? image?.sprite) != null){
-			screen.Append(" sprite=" + (image.overrideSprite ?? image.sprite).name);
+		Sprite sprite = image?.overrideSprite ?? image?.sprite;
+		if(sprite != null){
+			screen.Append(" sprite=" + sprite.name);
 		}
 		if(color != null && !color.Equals(Color.white)){
 			screen.Append(FormattableString.Invariant($" color={Math.Round(color.Value.r * 255)},{Math.Round(color.Value.g * 255)},{Math.Round(color.Value.b * 255)}"));

@@ -104,6 +104,13 @@ namespace StandIn {
 			}
 		}
 
+		/// <summary>Wakes every component of the active objects from top down.</summary>
+		internal static void WakeTree(Transform top){
+			foreach(GameObject go in Active().Where(go => go.transform.IsUnder(top)).ToList()){
+				go.components.ForEach(Wake);
+			}
+		}
+
 		internal static void Send(MonoBehaviour behaviour, string message){
 			MethodInfo method = behaviour.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
 			method?.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, null, null);
@@ -140,9 +147,7 @@ namespace UnityEngine {
 			copy.name += "(Clone)";
 			copy.Enter();
 			Host.roots.Add(copy);
-			foreach(GameObject go in Host.Active().Where(go => go.transform.Root() == copy.transform)){
-				go.components.ForEach(Host.Wake);
-			}
+			Host.WakeTree(copy.transform);
 			return copy;
 		}
 
@@ -205,9 +210,7 @@ namespace UnityEngine {
 			bool wasActive = activeInHierarchy;
 			active = value;
 			if(inScene && !wasActive && activeInHierarchy){
-				foreach(GameObject go in Host.Active().Where(go => go.transform.IsUnder(transform))){
-					go.components.ForEach(Host.Wake);
-				}
+				Host.WakeTree(transform);
 			}
 		}
 
